@@ -50,9 +50,7 @@ namespace UnityEngine {
 				}
 			Time.time += deltaTime * Time.timeScale;
 			Time.frameCount++;
-			foreach (MonoBehaviour behaviour in Behaviours())
-				if (behaviour.started && Alive(behaviour))
-					Call(behaviour, "Update");
+			CallStarted("Update");
 			foreach (Timer timer in timers.ToArray())
 				if (timer.due <= Time.time && timers.Remove(timer) && objects.Contains(timer.owner.gameObject)) {
 					if (timer.routine != null)
@@ -61,9 +59,7 @@ namespace UnityEngine {
 						Call(timer.owner, timer.method);
 				}
 			drawn.Clear();
-			foreach (MonoBehaviour behaviour in Behaviours())
-				if (behaviour.started && Alive(behaviour))
-					Call(behaviour, "OnGUI");
+			CallStarted("OnGUI");
 			tap = null;
 			if (pendingLoad >= 0)
 				Load();
@@ -77,6 +73,12 @@ namespace UnityEngine {
 			Application.loadedLevel = index;
 			Application.loadedLevelName = scenes[index].Key;
 			scenes[index].Value();
+		}
+
+		static void CallStarted(string method) {
+			foreach (MonoBehaviour behaviour in Behaviours())
+				if (behaviour.started && Alive(behaviour))
+					Call(behaviour, method);
 		}
 
 		static MonoBehaviour[] Behaviours() {
