@@ -162,8 +162,8 @@ public class GameController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Re-enables the minimap on any frame it is inactive, whatever Awake set.
-		if(!minimap.gameObject.activeInHierarchy)
+		// Re-enables the minimap on any frame it is inactive, unless the saved setting hides it.
+		if(!minimap.gameObject.activeInHierarchy && PlayerPrefs.GetInt("minimap") != 2)
 		{
 			minimap.gameObject.SetActive(true) ;
 			Debug.Log("actieve");

@@ -65,9 +65,8 @@ public class JobTests {
 		Run("pref music 1", "pref minimap 2", "pref Quality 1", "pref gun1Unlock 1", "pref gun2Unlock 0");
 		Level(1);
 		Assert.True(Active("BgMusic") && Active("BgMusic2"));
-		// Awake hid the minimap; Update showed it again and said so.
-		Assert.Equal(1, Printed("actieve"));
-		Assert.True(Active("Minimap"));
+		// Awake hid the minimap and Update leaves the saved setting in force.
+		Assert.False(Active("Minimap"));
 		Assert.Equal(0.6f, Find("Light").GetComponent<Light>().intensity);
 		Assert.Equal(LightShadows.Soft, Find("Light").GetComponent<Light>().shadows);
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
@@ -75,6 +74,11 @@ public class JobTests {
 		Assert.False(Active("ShopGun2"));
 		Assert.False(Active("PlayerUpper"));
 		Run("wait 1");
+		Assert.False(Active("Minimap"));
+		// Any other setting: Update shows a hidden minimap again and says so.
+		Run("pref minimap 0", "wait 0.1");
+		Assert.Equal(1, Printed("actieve"));
+		Assert.True(Active("Minimap"));
 		Assert.True(Active("PlayerUpper"));
 		Assert.Equal(Find("PlayerBody").transform.position, Find("PlayerUpper").transform.position);
 		Assert.Same(Find("PlayerUpper").transform, Find("MainCamera").transform.parent);
