@@ -398,9 +398,7 @@ public class MenuController1 : MonoBehaviour {
 		// The settings animation is stopped only when texturestate is not 1.
 		if(TextureController.texturestate != 1 )
 		{
-			SettingAnimationLoader settingsettings;
-			settingsettings = Settingobject.GetComponent<SettingAnimationLoader>();
-			settingsettings.stopSettinganimation();
+			Settingobject.GetComponent<SettingAnimationLoader>().stopSettinganimation();
 			
 		}
 	}
