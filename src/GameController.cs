@@ -127,7 +127,7 @@ public class GameController : MonoBehaviour {
 		generatedInThisWave = 0;
 		// Level 1 gives 6 kills; any other level gives level + 7, e.g. level 3 gives 6 + 3 + 1 =
 		// 10.
-		enemiesShouldDie = ((PlayerPrefs.GetInt("currentLevel")) == 1?6 : (6+((PlayerPrefs.GetInt("currentLevel") - 1) + 1) + 1));
+		enemiesShouldDie = (PlayerPrefs.GetInt("currentLevel") == 1?6 : (6+PlayerPrefs.GetInt("currentLevel") + 1));
 		playerHealthBarWidth = 250f;
 
 		spawnThisEnemyPack = enemyPackToInstantiate02;
@@ -150,10 +150,10 @@ public class GameController : MonoBehaviour {
 
 	private void destroyPositionsAfterAllocation(){
 		
-		foreach(GameObject playerPosition1 in playerPosition)
+		foreach(GameObject marker in playerPosition)
 		
 		{
-			Destroy(playerPosition1) ;
+			Destroy(marker) ;
 			
 			
 		}
