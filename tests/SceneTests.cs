@@ -12,10 +12,10 @@ using Xunit;
 /// Each test loads the scenes that the example builds and drives them as a user does. The
 /// engine's state is static, so tests run one at a time; each starts in a started Menu.
 /// </summary>
-public class JobTests {
+public class SceneTests {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests () {
+	public SceneTests () {
 		Console.SetOut(output);
 		Program.Start();
 		Run("wait 0.1");
